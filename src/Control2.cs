@@ -5,13 +5,13 @@ public class Control2 : MonoBehaviour {
 	private Animator anim;
 	public bool grounded;
 	public Transform groundCheck;
-    public float groundRadius = -0.2f;
+    public float groundRadius = 0.2f;
     public LayerMask whatIsGround;
    
    
 	// Use this for initialization
 	void Start () {
-		
+		anim = GetComponent<Animator> ();
 	}
 	
 	// Update is called once per frame

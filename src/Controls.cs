@@ -64,9 +64,8 @@ public class Controls : MonoBehaviour {
 	void Start()
 	{
          rigid = GetComponent<Rigidbody2D>();
-        highScore = PlayerPrefs.GetString("highScore");
-        // Throws if the stored high score is missing or not an integer, so a number must be saved
-        // before this runs.
+        // A missing high score counts as 0, as in GUIManager.getHighScore.
+        highScore = PlayerPrefs.GetString("highScore", "0");
         intHighScore = int.Parse(highScore);
 		x=transform.position.x;
 

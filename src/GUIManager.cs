@@ -167,9 +167,8 @@ public class GUIManager : MonoBehaviour {
 
 
 		float currentHealth = healthSlider.value;
-		// 100 is green, 26 to 50 is yellow, and 25 or less is red. Values above 50 and below 100
-		// match no branch, so the last color stays.
-		if(currentHealth == FullHealth && currentHealth>YellowZone)
+		// Above 50 up to 100 is green, 26 to 50 is yellow, and 25 or less is red.
+		if(currentHealth <= FullHealth && currentHealth>YellowZone)
 		{
 			healthColor.color = Color.green;
 		}
@@ -668,7 +667,7 @@ public class GUIManager : MonoBehaviour {
 		isadkey = false;
 		selscene = 3;
 		playerBenny.SetActive (false);
-		playerBunny.SetActive (false);
+		player.SetActive (false);
 		gameOver.SetActive(true);
 		GameplayScreen.SetActive (true);
 		gamePlayTop.SetActive (false);
@@ -692,7 +691,7 @@ public class GUIManager : MonoBehaviour {
 		myHighScore = PlayerPrefs.GetString("highScore");
 		// int.Parse throws FormatException on text that is not an integer, and
 		// ArgumentNullException on null.
-		intHighScore = int.Parse(highScore);
+		intHighScore = int.Parse(myHighScore);
 		if(intHighScore < myScore)
 		{
 			PlayerPrefs.SetString("highScore",  myScore.ToString());
