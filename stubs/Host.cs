@@ -120,7 +120,7 @@ namespace UnityEngine
                     b.awoken = true;
                     Send(b, "Awake");
                 }
-            foreach (var child in objects.Where(o => o.transform.parent == g.transform).ToArray()) Awaken(child);
+            foreach (var child in g.transform.children.ToArray()) Awaken(child.gameObject);
         }
 
         static bool Running(MonoBehaviour b) => b.enabled && b.awoken && b.gameObject.activeInHierarchy;
@@ -159,7 +159,7 @@ namespace UnityEngine
         {
             g.destroyed = true;
             foreach (var c in g.components) c.destroyed = true;
-            foreach (var child in objects.Where(o => o.transform.parent == g.transform)) Mark(child);
+            foreach (var child in g.transform.children) Mark(child.gameObject);
         }
     }
 }

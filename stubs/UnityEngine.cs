@@ -75,7 +75,7 @@ namespace UnityEngine
     {
         Vector3 local;
         Transform parentTransform;
-        readonly List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new List<Transform>();
 
         internal Transform() { }
 
