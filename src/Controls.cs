@@ -182,10 +182,10 @@ public class Controls : MonoBehaviour {
 			}
 
 			// counterTemp starts at 11, above the pickup value of 10, so the beep plays on the
-			// first flight frame.
+			// first flight frame, then each time the gauge drains one more, once a second.
 			if(JetSlider.value < counterTemp)
 			{
-				counterTemp = counter;
+				counterTemp = JetSlider.value - 1;
 				SoundManager.Instance.PlayBeepSound();
 
 			}

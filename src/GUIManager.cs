@@ -234,6 +234,10 @@ public class GUIManager : MonoBehaviour {
 	{
 		playButtonSound ();
 		PlayerPrefs.SetString("climate","0");
+		startingGreenValley.SetActive (true);
+		startingSnow.SetActive (false);
+		startingDesert.SetActive (false);
+		startingChristmas.SetActive (false);
 		playingGreen.SetActive (true);
 		playingSnow.SetActive (false);
 		playingDesert.SetActive (false);
@@ -688,7 +692,7 @@ public class GUIManager : MonoBehaviour {
 	// and updates the high score if the user's score is higher.
 	private void hightScorer()
 	{
-		myHighScore = PlayerPrefs.GetString("highScore");
+		myHighScore = PlayerPrefs.GetString("highScore", "0");
 		// int.Parse throws FormatException on text that is not an integer, and
 		// ArgumentNullException on null.
 		intHighScore = int.Parse(myHighScore);

@@ -103,7 +103,8 @@ public class GameTests
         Run("click backtoenveroement", "click OnGreenValleyClicked", "frames 1");
         Assert.Equal("0", PlayerPrefs.GetString("climate"));
         Assert.False(Shown("snow"));
-        Assert.True(Shown("standingFloor") && Shown("playingGreen"));
+        Assert.True(Shown("standingFloor") && Shown("playingGreen") && Shown("startingGreenValley"));
+        Assert.False(Shown("startingSnow"));
     }
 
     [Fact]
@@ -202,6 +203,7 @@ public class GameTests
         Assert.Equal("red", Colour("jetGauge/jetFill"));
         Run("frames 99");
         Assert.False(Controls.jet);
+        Assert.Equal(10, log.ToString().Split('\n').Count(line => line.Trim() == "sound: beep"));
         Run("frames 1");
         Assert.False(Shown("bunny/jetpack2") || Shown("jetGauge"));
         Assert.Equal(15, Bunny.GetComponent<Rigidbody2D>().gravityScale);
