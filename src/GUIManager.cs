@@ -692,7 +692,7 @@ public class GUIManager : MonoBehaviour {
 	// and updates the high score if the user's score is higher.
 	private void hightScorer()
 	{
-		myHighScore = PlayerPrefs.GetString("highScore", "0");
+		myHighScore = getHighScore();
 		// int.Parse throws FormatException on text that is not an integer, and
 		// ArgumentNullException on null.
 		intHighScore = int.Parse(myHighScore);
