@@ -15,9 +15,7 @@ public class CheckLevelForSwitchOn : MonoBehaviour {
 
 		// Snow shows only when the saved climate is exactly "1"; any other or missing value hides
 		// it.
-		string temporaryLevel = PlayerPrefs.GetString ("climate");
-
-		if(temporaryLevel.Equals("1"))
+		if(PlayerPrefs.GetString ("climate").Equals("1"))
 
 		{
 			snow.SetActive(true);

@@ -51,8 +51,6 @@ public class Controls : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		GUIManager guiManager = null;
-
 		if (health == 0) 
 		{
 			hightScorer();
@@ -121,8 +119,6 @@ public class Controls : MonoBehaviour {
 
 		if (GUIManager.jumpbunny && onGround) {
 				Debug.Log ("single jump");
-				float vel=rigid.velocity.y;
-				vel=0;
 			rigid.AddForce (new Vector2 (forwardJump, jump+700), ForceMode2D.Impulse);
 			idle.SetActive (true);
 			run.SetActive (false);

@@ -743,9 +743,7 @@ public class GUIManager : MonoBehaviour {
 			gamePlayTop.SetActive (false);
 			// The visible icon shows the action that is available: soundOn shows while muted. The
 			// two icons are swapped before MusicControl toggles the audio.
-			bool on = soundOff.activeSelf;
-			bool off = soundOn.activeSelf;
-			if((on == false) && (off == true))
+			if((soundOff.activeSelf == false) && (soundOn.activeSelf == true))
 		{
 			soundOff.SetActive (true);
 			soundOn.SetActive (false);
