@@ -461,7 +461,7 @@ public class GUIManager : MonoBehaviour {
 		if(settingok)
 		{  
 			settingbg.SetActive (true);
-			settingbg.transform.gameObject.GetComponent<Animator>().Play("settinganim");
+			settingbg.GetComponent<Animator>().Play("settinganim");
 			settingok = false;
 		}
 		else
@@ -770,8 +770,8 @@ public class GUIManager : MonoBehaviour {
 	{
 		SoundManager.Instance.PlayButtonSound ();
 		
-		soundOff.gameObject.SetActive (true);
-		soundOn.gameObject.SetActive (false);
+		soundOff.SetActive (true);
+		soundOn.SetActive (false);
 		SoundManager.Instance.musicSource.mute=false;
 		SoundManager.Instance.soundSource.mute=false;
 		
@@ -783,8 +783,8 @@ public class GUIManager : MonoBehaviour {
 	{
 		SoundManager.Instance.PlayButtonSound ();
 		
-		soundOff.gameObject.SetActive (false);
-		soundOn.gameObject.SetActive (true);
+		soundOff.SetActive (false);
+		soundOn.SetActive (true);
 		SoundManager.Instance.musicSource.mute=true;
 		SoundManager.Instance.soundSource.mute=true;
 		PlayerPrefs.SetInt ("sound", 0); 
