@@ -158,7 +158,7 @@ public class Controls : MonoBehaviour {
 			transform.position += transform.right * speed * Time.deltaTime*2.5f;
 			transform.position =  new Vector3(transform.position.x,Mathf.Lerp(transform.position.y,20f,Time.deltaTime),transform.position.z );
 
-			gameObject.GetComponent<Rigidbody2D> ().gravityScale = 00f;
+			gameObject.GetComponent<Rigidbody2D> ().gravityScale = 0f;
 			SliderParent.SetActive(true);
 			JetSlider.value = JetSlider.value-Time.deltaTime;
 
@@ -268,7 +268,7 @@ public class Controls : MonoBehaviour {
 		if(colide.tag.Contains("JetMagnet"))
 		{
 			jet = true;
-			JetSlider.value=10f;
+			JetSlider.value=counter;
 			counterTemp = 11;
 			SoundManager.Instance.PlayJetSound();
 					
