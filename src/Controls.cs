@@ -35,17 +35,17 @@ public class Controls : MonoBehaviour {
 	public GameObject run;
 	public GameObject idle;
 	public static int collectcarrot;
-	private float x;
+	private float startX;
 	public Image fill;
-    private float counter = 10f;
-	private float counterTemp = 11;
+    private float fullJetGauge = 10f;
+	private float nextBeep = 11;
 
 	private Controls() {
 	}
 
 	// Use this for initialization
 	void Awake () {
-		JetSlider.value = counter;
+		JetSlider.value = fullJetGauge;
 		 Debug.Log("My Name:"+gameObject.name);
 	}
 
@@ -65,7 +65,7 @@ public class Controls : MonoBehaviour {
         // A missing high score counts as 0, as in GUIManager.getHighScore.
         highScore = PlayerPrefs.GetString("highScore", "0");
         intHighScore = int.Parse(highScore);
-		x=transform.position.x;
+		startX=transform.position.x;
 
 	}
 
@@ -177,11 +177,11 @@ public class Controls : MonoBehaviour {
 				fill.color = Color.red;
 			}
 
-			// counterTemp starts at 11, above the pickup value of 10, so the beep plays on the
+			// nextBeep starts at 11, above the pickup value of 10, so the beep plays on the
 			// first flight frame, then each time the gauge drains one more, once a second.
-			if(JetSlider.value < counterTemp)
+			if(JetSlider.value < nextBeep)
 			{
-				counterTemp = JetSlider.value - 1;
+				nextBeep = JetSlider.value - 1;
 				SoundManager.Instance.PlayBeepSound();
 
 			}
@@ -268,8 +268,8 @@ public class Controls : MonoBehaviour {
 		if(colide.tag.Contains("JetMagnet"))
 		{
 			jet = true;
-			JetSlider.value=counter;
-			counterTemp = 11;
+			JetSlider.value=fullJetGauge;
+			nextBeep = 11;
 			SoundManager.Instance.PlayJetSound();
 					
 			colide.gameObject.GetComponent<CircleCollider2D>().enabled = false;
