@@ -21,7 +21,7 @@ public class GUIManager : MonoBehaviour {
 	public static bool  jumpbunny;
 	public static bool settingok;
 	bool isadkey;
-	bool flag;
+	bool hideFloor;
 
 	int count;
 
@@ -149,9 +149,9 @@ public class GUIManager : MonoBehaviour {
 			HealthBarUpdater();
 		}
 
-		// This runs on every frame so the floor stays hidden in worlds that set flag, even after
+		// This runs on every frame so the floor stays hidden in worlds that set hideFloor, even after
 		// other handlers switch it back on.
-		if(flag){
+		if(hideFloor){
 			standingFloor.SetActive(false);
 		}
 	
@@ -245,7 +245,7 @@ public class GUIManager : MonoBehaviour {
 		EnvironmentScreen.SetActive (false);
 		GameplayScreen.SetActive (false);
 		gamePlayTop.SetActive (false);
-		flag=false;
+		hideFloor=false;
 		standingFloor.SetActive(true);
 		MainScreen.SetActive (false);
 		pauseScreen.SetActive (false);
@@ -275,9 +275,9 @@ public class GUIManager : MonoBehaviour {
 				EnvironmentScreen.SetActive (false);
 				GameplayScreen.SetActive (false);
 				gamePlayTop.SetActive (false);
-				// flag makes Update hide standingFloor on every frame, not just once. Only the
+				// hideFloor makes Update hide standingFloor on every frame, not just once. Only the
 				// green valley handler sets it back to false.
-				flag=true;
+				hideFloor=true;
 				standingFloor.SetActive(false);
 				MainScreen.SetActive (false);
 				pauseScreen.SetActive (false);
@@ -303,7 +303,7 @@ public class GUIManager : MonoBehaviour {
 			EnvironmentScreen.SetActive (false);
 			GameplayScreen.SetActive (false);
 			gamePlayTop.SetActive (false);
-			flag = true;
+			hideFloor = true;
             standingFloor.SetActive(false);
 			MainScreen.SetActive (false);
 			pauseScreen.SetActive (false);
@@ -327,7 +327,7 @@ public class GUIManager : MonoBehaviour {
 			PlayerPrefs.SetInt ("highcarrot1",point - 1000);
 			playButtonSound ();
 			PlayerPrefs.SetString("climate","2");
-			flag=true;
+			hideFloor=true;
 			startingGreenValley.SetActive (false);
 			startingSnow.SetActive (false);
 			startingDesert.SetActive (true);
@@ -352,7 +352,7 @@ public class GUIManager : MonoBehaviour {
 		{
 			playButtonSound ();
 			PlayerPrefs.SetString("climate","2");
-			flag=true;
+			hideFloor=true;
 			startingGreenValley.SetActive (false);
 			startingSnow.SetActive (false);
 			startingDesert.SetActive (true);
@@ -397,7 +397,7 @@ public class GUIManager : MonoBehaviour {
 			EnvironmentScreen.SetActive (false);
 			GameplayScreen.SetActive (false);
 			gamePlayTop.SetActive (false);
-			flag =true;
+			hideFloor =true;
             standingFloor.SetActive(false);
 			MainScreen.SetActive (false);
 			pauseScreen.SetActive (false);
@@ -423,7 +423,7 @@ public class GUIManager : MonoBehaviour {
 			EnvironmentScreen.SetActive (false);
 			GameplayScreen.SetActive (false);
 			gamePlayTop.SetActive (false);
-			flag =true;
+			hideFloor =true;
 			standingFloor.SetActive(false);
 			MainScreen.SetActive (false);
 			pauseScreen.SetActive (false);
